@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class MonsterGenerator : MonoBehaviour
+{
+    public GameObject monster;
+    public GameObject fire;
+    public float spawnSpeed;
+
+    
+    void Start()
+    {
+        // First spawn after 4 s, then one every spawnSpeed seconds, at fire's position.
+        InvokeRepeating("GenerateMonster", 4.0f, spawnSpeed);
+    }
+
+    void GenerateMonster()
+    {
+        var objFire = fire.transform.position;
+        Instantiate(monster, objFire, Quaternion.identity);
+    }
+}
