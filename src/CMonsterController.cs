@@ -68,11 +68,12 @@ public class CMonsterController : MonoBehaviour
     }
     void Update()
     {
-        ChaseTarget();
+        if (hp > 0) ChaseTarget();
     }
 
     public void Damage(int damage)
     {
+        if (hp <= 0) return;
         hp -= damage;
         animator.Play("Damage");
         Debug.Log("monster_hp_rest: " + hp);

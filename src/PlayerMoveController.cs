@@ -44,7 +44,7 @@ public class PlayerMoveController : MonoBehaviour
         // Normalizing keeps diagonal speed equal to straight speed.
         var moveVelocity = moveInput.normalized * moveSpeed;
         // Called from FixedUpdate, so fixedDeltaTime gives the per-step distance.
-        transform.Translate(moveVelocity * Time.fixedDeltaTime);
+        transform.position += moveVelocity * Time.fixedDeltaTime;
 
 
         if (inputX != 0 || inputZ != 0)

@@ -38,11 +38,8 @@ public struct Ray
     public Vector3 GetPoint(float distance) => origin + direction * distance;
 }
 
-public struct Plane
+public struct Plane(Vector3 normal, Vector3 point)
 {
-    Vector3 normal, point;
-    public Plane(Vector3 inNormal, Vector3 inPoint) { normal = inNormal; point = inPoint; }
-
     public bool Raycast(Ray ray, out float enter)
     {
         enter = Vector3.Dot(point - ray.origin, normal) / Vector3.Dot(normal, ray.direction);

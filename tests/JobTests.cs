@@ -11,7 +11,7 @@ public class JobTests
     static void Monster(float z) => Object.Instantiate(Object.FindObjectsOfType<MonsterGenerator>()[0].monster, new Vector3(0, 0, z), Quaternion.identity);
 
     [Fact]
-    public void Move() => Assert.Contains("player (3.54, 0.00, 3.54) facing (0.00, 0.00, 1.00) Run", Program.Play("1 1 400 599 0 1"));
+    public void Move() => Assert.Contains("player (3.54, 0.00, 3.54) facing (1.00, 0.00, -0.06) Run", Program.Play("1 1 700 300 0 1"));
 
     [Fact]
     public void Aim()
