@@ -59,9 +59,9 @@ public class CMonsterController : MonoBehaviour
         else
         {
             // The next wander point lies up to 3 units away on x and z, at the current height.
-            var randomeX = Random.Range(-3f, 3f);
-            var randomeZ = Random.Range(-3f, 3f);
-            movePosition = new Vector3(transform.position.x + randomeX, transform.position.y, transform.position.z + randomeZ);
+            var randomX = Random.Range(-3f, 3f);
+            var randomZ = Random.Range(-3f, 3f);
+            movePosition = new Vector3(transform.position.x + randomX, transform.position.y, transform.position.z + randomZ);
 
             isPos = true;
         }
