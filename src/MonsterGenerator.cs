@@ -15,7 +15,6 @@ public class MonsterGenerator : MonoBehaviour
 
     void GenerateMonster()
     {
-        var objFire = fire.transform.position;
-        Instantiate(monster, objFire, Quaternion.identity);
+        Instantiate(monster, fire.transform.position, Quaternion.identity);
     }
 }
