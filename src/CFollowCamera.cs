@@ -8,8 +8,7 @@ public class CFollowCamera : MonoBehaviour
 
     private void Start()
     {
-        transform.position = Vector3.zero;
-        transform.position = (_target.position + _offset);
+        transform.position = _target.position + _offset;
     }
     private void LateUpdate()
     {

@@ -28,7 +28,7 @@ public class CMonsterController : MonoBehaviour
 
     private void ChaseTarget()
     {
-        var dist = (player.transform.position - transform.position);
+        var dist = player.transform.position - transform.position;
 
         // Within 4 units the monster faces the player; within 2 it attacks instead of moving.
         if (dist.magnitude < 4)
