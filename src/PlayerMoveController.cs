@@ -6,7 +6,7 @@ public class PlayerMoveController : MonoBehaviour
     Vector3 moveInput;
     private Animator animator;
     private Camera viewCamera;
-    private BulletGenerator bullet;
+    private BulletGenerator bulletGenerator;
 
     private float fixedShootDelay;
     public float shootDelaySpeed;
@@ -18,7 +18,7 @@ public class PlayerMoveController : MonoBehaviour
         animator = GetComponent<Animator>();
         viewCamera = Camera.main;
         // Requires a scene object named exactly BulletGenerator.
-        bullet = GameObject.Find("BulletGenerator").GetComponent<BulletGenerator>();
+        bulletGenerator = GameObject.Find("BulletGenerator").GetComponent<BulletGenerator>();
     }
 
     void InputSightFollowing()
@@ -67,7 +67,7 @@ public class PlayerMoveController : MonoBehaviour
             fixedShootDelay += Time.deltaTime;
             if (fixedShootDelay > shootDelaySpeed)
             {
-                bullet.generateBullet();
+                bulletGenerator.generateBullet();
                 fixedShootDelay = 0;
             }
         }
