@@ -2,9 +2,9 @@ using UnityEngine;
 using Xunit;
 
 // Through example/; a mouse at y 599 misses the ground.
-public class JobTests
+public class GameTests
 {
-    public JobTests() => Program.Build();
+    public GameTests() => Program.Build();
 
     static string Play(float seconds, int fire = 0) => Program.Play($"0 0 400 599 {fire} {seconds}");
 
